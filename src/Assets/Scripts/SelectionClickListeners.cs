@@ -166,7 +166,7 @@ public class SelectionClickListeners : MonoBehaviour
 	public void CheckOut(int Price){
 		int amount	= PlayerPrefs.GetInt("UserCash",0);
 		PlayerPrefs.SetInt("UserCash",amount-Price);
-		
+		CheckForUnlocked();
 		UpdateCash(); 	}
 	
 	
@@ -307,23 +307,23 @@ public class SelectionClickListeners : MonoBehaviour
 	{ 	Debug.Log("Done With Product Purchase... Saving " + productId);
 		if(productId == ProductIdPrefix() + "offer1")
 		{
-			PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins")+2000);
+			PlayerPrefs.SetInt("UserCash", PlayerPrefs.GetInt("UserCash")+2000);
 		}
 		else if(productId == ProductIdPrefix()+ "offer2")
 		{
-			PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins")+5000);
+			PlayerPrefs.SetInt("UserCash", PlayerPrefs.GetInt("UserCash")+5000);
 		}
 		else if(productId == ProductIdPrefix()+ "offer3")
 		{
-			PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins")+10000);
+			PlayerPrefs.SetInt("UserCash", PlayerPrefs.GetInt("UserCash")+10000);
 		}
 		else if(productId == ProductIdPrefix()+ "offer4")
 		{
-			PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins")+15000);
+			PlayerPrefs.SetInt("UserCash", PlayerPrefs.GetInt("UserCash")+15000);
 		}
 		else if(productId == ProductIdPrefix()+ "unlock_all")
 		{
-			for(int i=1;i<=3;i++)
+			for(int i=1;i<=4;i++)
 			{ 	Debug.Log("Horse"+i);
 				PlayerPrefs.SetInt("Horse"+i, 1);	
 			}

@@ -20,7 +20,7 @@ public class Store : MonoBehaviour
 		storeScript.SuccessfullConsume_Event += StoreSuccessfullConsumeListener;
 		storeScript.ProductFailure_Event += StoreFailedListener;
 		
-		coinsText.text = PlayerPrefs.GetInt("coins") + "";
+		coinsText.text = PlayerPrefs.GetInt("UserCash") + "";
 		
 		
 		for(int i = 0; i<offers.Length; i++)
@@ -53,31 +53,31 @@ public class Store : MonoBehaviour
 	{ 	Debug.Log("Done With Product Purchase... Saving " + productId);
 		if(productId == ProductIdPrefix()+ "offer1")
 		{
-			PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins")+2000);
+			PlayerPrefs.SetInt("UserCash", PlayerPrefs.GetInt("UserCash")+2000);
 		}
 		else if(productId == ProductIdPrefix()+ "offer2")
 		{
-			PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins")+5000);
+			PlayerPrefs.SetInt("UserCash", PlayerPrefs.GetInt("UserCash")+5000);
 		}
 		else if(productId == ProductIdPrefix()+ "offer3")
 		{
-			PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins")+10000);
+			PlayerPrefs.SetInt("UserCash", PlayerPrefs.GetInt("UserCash")+10000);
 		}
 		else if(productId == ProductIdPrefix()+ "offer4")
 		{
-			PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins")+15000);
+			PlayerPrefs.SetInt("UserCash", PlayerPrefs.GetInt("UserCash")+15000);
 		}
 		else if(productId == ProductIdPrefix()+ "unlock_all")
 		{
 			for(int i=0;i<8;i++)
 			{
-			Debug.Log("Car"+i);
-			PlayerPrefs.SetInt("Car"+i, 1);	
+			Debug.Log("Horse"+i);
+			PlayerPrefs.SetInt("Horse"+i, 1);	
 			}
 		}
 		PlayerPrefs.Save();
 		
-		coinsText.text = PlayerPrefs.GetInt("coins")+"";
+		coinsText.text = PlayerPrefs.GetInt("UserCash")+"";
 		
 		if(Application.platform == RuntimePlatform.Android
 		   || Application.platform == RuntimePlatform.IPhonePlayer)

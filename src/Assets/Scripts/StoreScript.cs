@@ -32,7 +32,7 @@ public  class StoreScript : MonoBehaviour
 	void Start()
 	{
 		table = new Hashtable();
-		table.Add("unlock_all", -1);
+		table.Add(AdNetworkID_Android.PACKAGE_NAME+".unlock_all", -1);
 		string[] productsToQuery = new string[]{ AdNetworkID_Android.PACKAGE_NAME+".unlock_all"};
 		GoogleIAB.queryInventory(productsToQuery);
 	}
@@ -138,7 +138,7 @@ public  class StoreScript : MonoBehaviour
 	{
 		for(int i=1;i<=4;i++)
 		{
-			PlayerPrefs.SetInt("gun"+i, 1);	
+			PlayerPrefs.SetInt("Horse"+i, 1);	
 		}
 		PlayerPrefs.SetInt("unlock_all",1);
 		PlayerPrefs.Save();
