@@ -110,6 +110,8 @@ public class RunTests : GameTest
 		Assert.True(Shown("GameOver"));
 		Assert.Equal(camera, At("Camera"));
 		Assert.Equal(0f, Player.speed);
+		Play("hit Hurdle");
+		Assert.Equal(101, PlayerPrefs.GetInt("UserCash"));
 	}
 
 	[Fact]
@@ -152,6 +154,14 @@ public class RunTests : GameTest
 		Assert.Equal(z + 518.44f, At("Patch1").z, 2);
 		Assert.Single(track.TestEnviroment[0].TestHurdles, hurdle => hurdle.activeSelf);
 		Assert.All(track.TestEnviroment[0].coinspack, coin => Assert.Contains(coin.transform.position.x, track.xpositions));
+
+		GameObject[] two = track.TestEnviroment[0].TestHurdles.Take(2).ToArray();
+		two[0].SetActive(true);
+		two[1].SetActive(false);
+		track.TestEnviroment[0].TestHurdles = two;
+		for(int pass = 0; pass < 30; pass++)
+			Play("enter Patch1/ScrollDetector", "enter Patch2/ScrollDetector");
+		Assert.Single(two, hurdle => hurdle.activeSelf);
 	}
 
 	[Fact]

@@ -307,7 +307,7 @@ public class PlayerClickListener : MonoBehaviour
 		{
 			HealthBar.ReduceHealth();
 		}
-        else
+        else if(!GameOver)
         {
             HealthBar.ReduceHealth(0);
              animation.Play("horse_Idle"); 

@@ -95,7 +95,7 @@ public class parallexScrolling : MonoBehaviour {
 
 					TestEnviroment [patchIndex].TestHurdles[i].SetActive(false);
 
-					int rand = Random.Range(0,3);
+					int rand = Random.Range(0,TestEnviroment [patchIndex].TestHurdles.Length);
 					TestEnviroment [patchIndex].TestHurdles[rand].SetActive(true);
 					coinplacement(patchIndex);
 					break;
