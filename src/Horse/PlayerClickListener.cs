@@ -350,14 +350,10 @@ public class PlayerClickListener : MonoBehaviour
 	string ToHoursMinutesSeconds(float seconds) {
 	
 	    float remainingSeconds = seconds % 60f;
-		float remainingMilliSecs = remainingSeconds * 1000;
-	    remainingMilliSecs = remainingMilliSecs % 100;
 
 	    int remainingMinutes = (int)seconds / 60;
-	    int remainingHours = remainingMinutes / 60;
 	
-	    string delimiter = " ";
-	    delimiter = ":";
+	    string delimiter = ":";
 	    
 	    return ToDualDigit(remainingMinutes) + delimiter + ToDualDigit((int)remainingSeconds);
 	  }
@@ -377,8 +373,7 @@ public class PlayerClickListener : MonoBehaviour
 
     public int CalculateCash()
 	{
-        int mCash = 0;
-	    mCash =(int) (StaticVariables.mScore * 0.05f);
+	    int mCash =(int) (StaticVariables.mScore * 0.05f);
 		print ("User got cash :     "+mCash + "    mScore:   "+ StaticVariables.mScore);
 		return mCash;
 	}

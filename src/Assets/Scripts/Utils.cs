@@ -51,10 +51,8 @@ public class Utils {
 	public static void makeMultiresObject (Transform obj)
 	{
 		float val3 = obj.localScale.x;
-		float val4 = obj.localScale.y;
 		
 		float val1 = (val3 * 640/960) * Screen.width/Screen.height;
-		float val2 = (val4 * 960/640) * Screen.width/Screen.height;
 		
 		obj.localScale = new Vector3(val1, obj.localScale.y, obj.localScale.z);
 		
@@ -64,21 +62,18 @@ public class Utils {
 	
 	public static float getMultiObjectX (Transform obj)
 	{
-		float val = obj.localScale.x;
-		return (val * 640/960) * Screen.width/Screen.height;
+		return (obj.localScale.x * 640/960) * Screen.width/Screen.height;
 		
 	}
 	
 	public static float getMultiObjectY (Transform obj)
 	{
-		float val = obj.localScale.y;
-		return (val * 960/640) * Screen.width/Screen.height;
+		return (obj.localScale.y * 960/640) * Screen.width/Screen.height;
 		
 	}
 	public static float getMultiObjPosX(float x)	
 	{
-		float val5 = ((x * 640/960) * Screen.width/Screen.height);
-		return val5;		
+		return ((x * 640/960) * Screen.width/Screen.height);
 	}
 	
 	public static bool isInternetConnected()

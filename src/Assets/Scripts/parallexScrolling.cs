@@ -23,11 +23,9 @@ public class parallexScrolling : MonoBehaviour {
 
 	void coinplacement(int patchindex) {
 	
-		int k = 0;
 		for(int  i =0; i <=9; i++){
 			int rand = Random.Range(0,3);
 			TestEnviroment [patchindex].coinspack [i].transform.position = new Vector3(xpositions[rand],TestEnviroment [patchindex].coinspack [i].transform.position.y,TestEnviroment [patchindex].coinspack [i].transform.position.z);
-			k = k+1;
 		}
 	}
 	
