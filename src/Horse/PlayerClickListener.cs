@@ -58,7 +58,7 @@ public class PlayerClickListener : MonoBehaviour
     private AnimationState horseJump_animation;
 
     private HealthBarScript HealthBar;
-    private Vector3 ScorePopup_text_detsination = new Vector3(-0.9976356f,-.5928202f,6.12638f);
+    private Vector3 ScorePopup_text_destination = new Vector3(-0.9976356f,-.5928202f,6.12638f);
 
     bool IsHorseJumping = false;
 
@@ -218,7 +218,7 @@ public class PlayerClickListener : MonoBehaviour
             ScorePopup_text.gameObject.SetActive(true);
         }
         
-        ScorePopup_text.transform.position = Vector3.Lerp(ScorePopup_text.transform.position,ScorePopup_text_detsination,
+        ScorePopup_text.transform.position = Vector3.Lerp(ScorePopup_text.transform.position,ScorePopup_text_destination,
                                                           Time.deltaTime);
 
         for(float i = 1; i >= 0;i -= Time.deltaTime)
@@ -226,7 +226,7 @@ public class PlayerClickListener : MonoBehaviour
             Color TextColor = ScorePopup_text.transform.GetComponent<MeshRenderer>().material.color;
             TextColor.a = i;
             ScorePopup_text.transform.GetComponent<MeshRenderer>().material.color = TextColor;
-            ScorePopup_text.transform.position = Vector3.Lerp(ScorePopup_text.transform.position,ScorePopup_text_detsination,
+            ScorePopup_text.transform.position = Vector3.Lerp(ScorePopup_text.transform.position,ScorePopup_text_destination,
                                                               Time.deltaTime);
             yield return null;
 
@@ -367,8 +367,8 @@ public class PlayerClickListener : MonoBehaviour
 
     void CalculateDistance()
     {
-        float distance_int = Vector3.Distance(StartingPoint.transform.position,HorsePrefab_transform.position) / 1000;
-        distance_TextMesh.text =  distance_int.ToString("F1")+ " kms";
+        float distance = Vector3.Distance(StartingPoint.transform.position,HorsePrefab_transform.position) / 1000;
+        distance_TextMesh.text =  distance.ToString("F1")+ " kms";
     }
 
     public int CalculateCash()
@@ -461,10 +461,10 @@ public class PlayerClickListener : MonoBehaviour
         splash.SetActive(false);
     }
 
-    IEnumerator setactiveagain(GameObject a,float seconds)
+    IEnumerator setactiveagain(GameObject pickup,float seconds)
     {
         yield return new WaitForSeconds(seconds);
-        a.SetActive(true);
+        pickup.SetActive(true);
         yield return null;
     }
 
@@ -491,11 +491,11 @@ public class PlayerClickListener : MonoBehaviour
         yield return null;
     }
 
-    IEnumerator ResetPosition(GameObject x,Vector3 position,Vector3 rotation)
+    IEnumerator ResetPosition(GameObject hurdle,Vector3 position,Vector3 rotation)
     {
         yield return new WaitForSeconds(3f);      
-        x.transform.localPosition = position;
-        x.transform.localEulerAngles = rotation;
+        hurdle.transform.localPosition = position;
+        hurdle.transform.localEulerAngles = rotation;
         yield return null;
     }
 

@@ -38,7 +38,7 @@ public class RateUsButtons : MonoBehaviour
 	void RateUsUpClickListener(GameObject sender)
 	{
          PlayerPrefs.SetInt("Rated",1);
-		 CloseDailogBox();
+		 CloseDialogBox();
 		 Application.OpenURL("market://details?id=" +  AdNetworkID_Android.PACKAGE_NAME);
 	}
 
@@ -48,10 +48,10 @@ public class RateUsButtons : MonoBehaviour
 
 	void NotNowUpClickListener(GameObject sender)
 	{
-		 CloseDailogBox();
+		 CloseDialogBox();
 	}
 
-	void CloseDailogBox()
+	void CloseDialogBox()
 	{
 		RateUsObj.SetActive(false);
 		foreach(Transform x in HUDButtons_transforms)

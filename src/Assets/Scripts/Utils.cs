@@ -7,16 +7,16 @@ public class Utils {
 	public static float getX ( float valX)
 		
 	{
-		float mval = (valX/800)*100;
-		return ((mval/100)*Screen.width);
+		float percent = (valX/800)*100;
+		return ((percent/100)*Screen.width);
 		
 	}
 	
 	public static float getY( float valY)
 		
 	{
-		float mval = (valY/480)*100;
-		return ((mval/100)*Screen.height);
+		float percent = (valY/480)*100;
+		return ((percent/100)*Screen.height);
 		
 	}
 	public bool isBackKeyPressed()
@@ -29,16 +29,16 @@ public class Utils {
 	public static float percX ( float valX)
 		
 	{
-		float mval = (valX/800)*100;
-		return ((mval/100)*Screen.width);
+		float percent = (valX/800)*100;
+		return ((percent/100)*Screen.width);
 		
 	}
 	
 	public static float percY( float valY)
 		
 	{
-		float mval = (valY/480)*100;
-		return ((mval/100)*Screen.height);
+		float percent = (valY/480)*100;
+		return ((percent/100)*Screen.height);
 		
 	}
 	public static Vector3 getVector3 (Vector3 vect)
@@ -50,14 +50,14 @@ public class Utils {
 	
 	public static void makeMultiresObject (Transform obj)
 	{
-		float val3 = obj.localScale.x;
+		float scaleX = obj.localScale.x;
 		
-		float val1 = (val3 * 640/960) * Screen.width/Screen.height;
+		float multiresScaleX = (scaleX * 640/960) * Screen.width/Screen.height;
 		
-		obj.localScale = new Vector3(val1, obj.localScale.y, obj.localScale.z);
+		obj.localScale = new Vector3(multiresScaleX, obj.localScale.y, obj.localScale.z);
 		
-		float val5 = ((obj.localPosition.x * 640/960) * Screen.width/Screen.height);
-		obj.localPosition = new Vector3(val5,obj.localPosition.y,obj.localPosition.z);
+		float multiresPositionX = ((obj.localPosition.x * 640/960) * Screen.width/Screen.height);
+		obj.localPosition = new Vector3(multiresPositionX,obj.localPosition.y,obj.localPosition.z);
 	}
 	
 	public static float getMultiObjectX (Transform obj)
