@@ -50,9 +50,7 @@ public class Utils {
 	
 	public static void makeMultiresObject (Transform obj)
 	{
-		float scaleX = obj.localScale.x;
-		
-		float multiresScaleX = (scaleX * 640/960) * Screen.width/Screen.height;
+		float multiresScaleX = (obj.localScale.x * 640/960) * Screen.width/Screen.height;
 		
 		obj.localScale = new Vector3(multiresScaleX, obj.localScale.y, obj.localScale.z);
 		
